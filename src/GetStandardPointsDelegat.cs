@@ -1,0 +1,5 @@
+/**
+ * Функция дективации объекта в последовательность векторов для
+ * его визуализации
+ */
+public delegate Vector[] GetStandardPointsDelegat(ref Vector[][] parameters, GetObjectType[] types);

@@ -1,0 +1,4 @@
+/**
+ * Функция перемещения объекта
+ */
+public delegate Vector MoveDelegat(Vector mousePosition);
