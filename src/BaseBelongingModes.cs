@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class AngleBetweenLinesMode : DrawMode {
     public AngleBetweenLinesMode()
-        : base(new GetObjectType[] { GetObjectType.point | GetObjectType.linelike, GetObjectType.point | GetObjectType.linelike, GetObjectType.point }, GetObjectType.number, clearAfterDraw: true,
-              canDonotAddPoint: false, standardPointsIsParameters: true, moreThan1IsDot: false) { }
+        : base(new GetObjectType[] { GetObjectType.point | GetObjectType.linelike, GetObjectType.point | GetObjectType.linelike, GetObjectType.point }, GetObjectType.number, inOrder: true,
+              canTwice: false, createPhantom: true, movable: false) { }
 
     public override void Update() {
         base.Update();
@@ -62,8 +62,8 @@ public class AngleBetweenLinesMode : DrawMode {
 }
 public class AreaOfTriangleMode : DrawMode {
     public AreaOfTriangleMode()
-        : base(new GetObjectType[] { GetObjectType.point, GetObjectType.point, GetObjectType.point }, GetObjectType.number, clearAfterDraw: true,
-              canDonotAddPoint: false, standardPointsIsParameters: true, moreThan1IsDot: false) { }
+        : base(new GetObjectType[] { GetObjectType.point, GetObjectType.point, GetObjectType.point }, GetObjectType.number, inOrder: true,
+              canTwice: false, createPhantom: true, movable: false) { }
 
     public override void Draw(ref Vector[][] parameters, LineRenderer lineRenderer, TextMeshPro textMeshPro, GameObject gameObject, GetObjectType[] types, ref System.Object[] other) {
         Vector a = parameters[0][0], b = parameters[1][0], c = parameters[2][0];
@@ -93,7 +93,7 @@ public class AreaOfTriangleMode : DrawMode {
 public class CreateNewTextMode : DrawMode {
     public CreateNewTextMode()
         : base(new GetObjectType[] { GetObjectType.number | GetObjectType.newPoint, GetObjectType.newPoint },
-                GetObjectType.number, clearAfterDraw: true, canDonotAddPoint: false, standardPointsIsParameters: true, moreThan1IsDot: false) { }
+                GetObjectType.number, inOrder: true, canTwice: false, createPhantom: true, movable: false) { }
 
     public override void Update() {
         base.Update();
@@ -132,8 +132,8 @@ public class CreateNewTextMode : DrawMode {
 }
 public class SectionSizeMode : DrawMode {
     public SectionSizeMode()
-        : base(new GetObjectType[] { GetObjectType.section | GetObjectType.point, GetObjectType.point }, GetObjectType.number, clearAfterDraw: true,
-              canDonotAddPoint: false, standardPointsIsParameters: true, moreThan1IsDot: false) { }
+        : base(new GetObjectType[] { GetObjectType.section | GetObjectType.point, GetObjectType.point }, GetObjectType.number, inOrder: true,
+              canTwice: false, createPhantom: true, movable: false) { }
 
     public override void Update() {
         base.Update();
