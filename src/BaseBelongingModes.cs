@@ -122,6 +122,7 @@ public class CreateNewTextMode : DrawMode {
     public override void PostInit(ref Vector[][] parameters, LineRenderer lineRenderer, TextMeshPro textMeshPro, GameObject gameObject, GetObjectType[] types, ref System.Object[] other, ref GameObject[] gameObjects) {
         if (types[0] == GetObjectType.newPoint) parameters[parameters.Length - 1][0] = new Vector(1, 1);
         else parameters[parameters.Length - 1][0] = parameters[0][0];
+        gameObject.GetComponent<Data>().standardPoints = GetStandardPoints(ref parameters, types);
         textMeshPro.text = String.Format("{0:0.000}", parameters[parameters.Length - 1][0].x);
         gameObject.GetComponent<BoxCollider>().size = new Vector3(textMeshPro.preferredWidth, textMeshPro.preferredHeight, 0.2f);
         Array.Resize(ref gameObjects, 0);

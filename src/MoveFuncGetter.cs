@@ -23,11 +23,12 @@ public static class MoveFuncGetter
             }
             Ray r = new Ray(a.Center, x);
             Vector intersection = Intersector.Intersect(a as Circle, r)[0];
-            if ((intersection - a.point1).Size() < (intersection - a.point2).Size())
+            Vector end2 = AttachToCircle(a.point2);
+            if ((intersection - a.point1).Size() < (intersection - end2).Size())
             {
                 return a.point1;
             }
-            return a.point2;
+            return end2;
         };
     }
 

@@ -448,15 +448,16 @@ namespace LobachevskiyFunctions
                 if (DrawerEvklid.IsSmall(temp[0] - c))
                 {
                     Vector baseCircleCenter;
-                    // Any failure of that intersection, including indexing an empty result, is
-                    // rethrown as NotFiniteNumberException.
+                    // At the top of the arc the tangent is level and never meets Line.Base, so
+                    // the intersection is empty: the perpendicular is then the vertical through c.
                     try
                     {
                         baseCircleCenter = EvklidFunctions.Intersector.Intersect(arc.GetTangentWhenOnCircle(temp[0]), EvklidFunctions.Line.Base)[0];
                     }
                     catch
                     {
-                        throw new System.NotFiniteNumberException("Перпендикуляр как всегда ломается");
+                        ans = new Line(c, new Vector(c.x, 2 * c.y));
+                        return arc.flag ? -ans : ans;
                     }
                     EvklidFunctions.Circle baseCircle = new EvklidFunctions.Circle(baseCircleCenter, c);
                     // temp1222 is the top of baseCircle and serves as the second point. If the top
