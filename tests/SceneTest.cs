@@ -39,9 +39,12 @@ public abstract class SceneTest
         return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject).ToList();
     }
 
-    protected static List<GameObject> Lines() => Live("LineRenderer");
+    // The shown ones: a mode's phantom point, which follows the mouse, is never shown.
+    protected static List<GameObject> Lines() => Live("LineRenderer").Where(g => g.activeSelf).ToList();
 
-    protected static List<GameObject> Points() => Live("Point");
+    protected static List<GameObject> Points() => Live("Point").Where(g => g.activeSelf).ToList();
+
+    protected static List<GameObject> Numbers() => Live("Text").Where(g => g.activeSelf).ToList();
 
     protected static Data DataOf(GameObject g) => g.GetComponent<Data>();
 
