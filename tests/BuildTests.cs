@@ -6,12 +6,8 @@ public class BuildTests : SceneTest
     [Fact]
     public void TwoPointsAndTheSectionBetweenThem()
     {
-        Mode(1);
-        Click(30, 10);
-        Click(40, 10);
-        Mode(3);
-        Click(30, 10);
-        Click(40, 10);
+        Build(1, 30, 10, 40, 10);
+        Build(3, 30, 10, 40, 10);
 
         Assert.Equal(2, Points().Count);
         var section = Assert.Single(Lines());

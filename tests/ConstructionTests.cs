@@ -5,18 +5,6 @@ using Xunit;
 // Menu 8, 10, 11, 12, 13, 14, 15 with A = (30,10), B = (40,10), C = (35,20).
 public class ConstructionTests : SceneTest
 {
-    private static void Put(params double[] xy)
-    {
-        Mode(1);
-        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
-    }
-
-    private static void Build(int mode, params double[] xy)
-    {
-        Mode(mode);
-        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
-    }
-
     // Line A,B: centre (35,0), radius 11.180; (32, 10.770) lies on it.
     private static void LineAB() => Build(5, 30, 10, 40, 10);
 
@@ -29,7 +17,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void MidpointOfPointsOfASectionAndOfACircle()
     {
-        Put(30, 10, 40, 10, 35, 5, 35, 30);
+        Build(1, 30, 10, 40, 10, 35, 5, 35, 30);
         Build(8, 35, 5, 35, 30, 30, 10, 40, 10);
         Build(3, 30, 10, 40, 10);
         Build(8, 32, 10.770);
@@ -50,7 +38,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void PerpendicularToALine()
     {
-        Put(30, 10, 40, 10, 35, 20);
+        Build(1, 30, 10, 40, 10, 35, 20);
         LineAB();
         Build(10, 32, 10.770, 35, 20);
         Build(8, 30, 10, 40, 10);
@@ -66,7 +54,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void PerpendicularBisector()
     {
-        Put(30, 10, 40, 10, 35, 20);
+        Build(1, 30, 10, 40, 10, 35, 20);
         Build(11, 30, 10, 35, 20, 30, 10, 40, 10);
 
         var lines = Lines();
@@ -78,7 +66,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void IntersectionGivesBothPointsThatCannotMove()
     {
-        Put(30, 10, 40, 10, 35, 5, 35, 20);
+        Build(1, 30, 10, 40, 10, 35, 5, 35, 20);
         LineAB();
         Build(5, 35, 5, 35, 20);
         Build(6, 30, 10, 40, 10);
@@ -100,7 +88,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void LimitLinesThroughAPoint()
     {
-        Put(30, 10, 40, 10, 35, 20);
+        Build(1, 30, 10, 40, 10, 35, 20);
         LineAB();
         Build(13, 32, 10.770, 35, 20);
 
@@ -114,7 +102,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void ReflectionInALine()
     {
-        Put(30, 10, 40, 10, 35, 20, 35, 5);
+        Build(1, 30, 10, 40, 10, 35, 20, 35, 5);
         LineAB();
         Build(5, 35, 5, 35, 20);
         Build(14, 32, 10.770, 35, 20, 35, 15, 30, 10);
@@ -127,7 +115,7 @@ public class ConstructionTests : SceneTest
     [Fact]
     public void BisectorsOfTwoLines()
     {
-        Put(30, 10, 40, 10, 35, 20);
+        Build(1, 30, 10, 40, 10, 35, 20);
         LineAB();
         Build(5, 40, 10, 35, 20);
         Build(15, 32, 10.770, 37.5, 16.010);

@@ -7,19 +7,14 @@ public class CurveTests : SceneTest
 {
     private static void ABC()
     {
-        Mode(1);
-        Click(30, 10);
-        Click(40, 10);
-        Click(35, 20);
+        Build(1, 30, 10, 40, 10, 35, 20);
     }
 
     [Fact]
     public void PointIsMadeOnAnEmptyPlaceOnly()
     {
-        Mode(1);
-        Click(30, 10);
-        Click(30, 10);
-        Click(10, 30);
+        // Then once more on the point, and once on the menu panel (top left).
+        Build(1, 30, 10, 30, 10, 10, 30);
 
         var point = Assert.Single(Points());
         Near(30, 10, DataOf(point).standardPoints[0]);
@@ -31,9 +26,7 @@ public class CurveTests : SceneTest
     public void RayRunsFromItsStartThroughTheSecondPointToTheEnd()
     {
         ABC();
-        Mode(4);
-        Click(30, 10);
-        Click(35, 20);
+        Build(4, 30, 10, 35, 20);
 
         var ray = Assert.Single(Lines());
         OnCircle(ray, 62.5, 0, 34.004);
@@ -46,9 +39,7 @@ public class CurveTests : SceneTest
     public void LineIsTheWholeSemicircle()
     {
         ABC();
-        Mode(5);
-        Click(40, 10);
-        Click(35, 20);
+        Build(5, 40, 10, 35, 20);
 
         var line = Assert.Single(Lines());
         OnCircle(line, 7.5, 0, 34.004);
@@ -61,9 +52,7 @@ public class CurveTests : SceneTest
     public void CircleByCentreAndPoint()
     {
         ABC();
-        Mode(6);
-        Click(30, 10);
-        Click(40, 10);
+        Build(6, 30, 10, 40, 10);
 
         var circle = Assert.Single(Lines());
         OnCircle(circle, 30, 15, 11.180);
@@ -75,10 +64,7 @@ public class CurveTests : SceneTest
     public void CircleThroughThreePoints()
     {
         ABC();
-        Mode(7);
-        Click(30, 10);
-        Click(40, 10);
-        Click(35, 20);
+        Build(7, 30, 10, 40, 10, 35, 20);
 
         var circle = Assert.Single(Lines());
         OnCircle(circle, 35, 13.75, 6.25);
@@ -89,10 +75,7 @@ public class CurveTests : SceneTest
     public void ArcGoesCounterClockwiseFromTheSecondPointToTheThirdsDirection()
     {
         ABC();
-        Mode(9);
-        Click(30, 10);
-        Click(40, 10);
-        Click(35, 20);
+        Build(9, 30, 10, 40, 10, 35, 20);
 
         var arc = Assert.Single(Lines());
         OnCircle(arc, 30, 15, 11.180);
@@ -107,15 +90,9 @@ public class CurveTests : SceneTest
     [Fact]
     public void MovingAPointMovesWhatIsBuiltOnIt()
     {
-        Mode(1);
-        Click(30, 10);
-        Click(40, 10);
-        Mode(3);
-        Click(30, 10);
-        Click(40, 10);
-        Mode(8);
-        Click(30, 10);
-        Click(40, 10);
+        Build(1, 30, 10, 40, 10);
+        Build(3, 30, 10, 40, 10);
+        Build(8, 30, 10, 40, 10);
         Mode(0);
         Drag(35, 11.180, 35, 20);
         // The midpoint cannot be moved.
@@ -131,14 +108,9 @@ public class CurveTests : SceneTest
     [Fact]
     public void DeletingAPointDeletesWhatIsBuiltOnIt()
     {
-        Mode(1);
-        Click(30, 10);
-        Click(40, 10);
-        Mode(3);
-        Click(30, 10);
-        Click(40, 10);
-        Mode(2);
-        Click(30, 10);
+        Build(1, 30, 10, 40, 10);
+        Build(3, 30, 10, 40, 10);
+        Build(2, 30, 10);
 
         var point = Assert.Single(Points());
         Near(40, 10, Position(point));

@@ -6,12 +6,6 @@ using Xunit;
 // Menu 17, 18, 19, 20, 21, 22, 23 with A = (30,10), B = (40,10), C = (35,20); numbers are made at (50,30).
 public class NumberTests : SceneTest
 {
-    private static void Build(int mode, params double[] xy)
-    {
-        Mode(mode);
-        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
-    }
-
     private static void Number(string value)
     {
         Build(20, 50, 30);

@@ -4,12 +4,6 @@ using Xunit;
 // The rules that every construction rests on: how sources are picked and how a figure fails and comes back.
 public class RulesTests : SceneTest
 {
-    private static void Build(int mode, params double[] xy)
-    {
-        Mode(mode);
-        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
-    }
-
     [Fact]
     public void TheSamePointTwiceCountsOnce()
     {

@@ -30,6 +30,13 @@ public abstract class SceneTest
 
     protected static void Click(double x, double y) => Run("click " + Px(x, y));
 
+    // Presses menu button N, then clicks the world points x1, y1, x2, y2, ...
+    protected static void Build(int mode, params double[] xy)
+    {
+        Mode(mode);
+        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
+    }
+
     protected static void Drag(double x1, double y1, double x2, double y2) => Run("drag " + Px(x1, y1) + " " + Px(x2, y2));
 
     // The live figures under Containers/<container>, in the order they were made.

@@ -7,12 +7,6 @@ using Xunit;
 // Menu 16, -1 and 24, the camera and the dropdown sample; A = (30,10), B = (40,10), C = (35,20).
 public class ViewTests : SceneTest
 {
-    private static void Build(int mode, params double[] xy)
-    {
-        Mode(mode);
-        for (int i = 0; i < xy.Length; i += 2) Click(xy[i], xy[i + 1]);
-    }
-
     private static void OnRim(Vector p, double cx, double cy, double r, double eps = 0.01)
     {
         Near(r, Math.Sqrt((p.x - cx) * (p.x - cx) + (p.y - cy) * (p.y - cy)), eps);
