@@ -187,7 +187,7 @@ public static class Host
         }
     }
 
-    private static string Format(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "({0:0.000}, {1:0.000})", v.x, v.y);
+    private static string Format(Vector3 v) => Format(new Vector(v));
 
     private static string Format(Vector v) => string.Format(CultureInfo.InvariantCulture, "({0:0.000}, {1:0.000})", v.x, v.y);
 
