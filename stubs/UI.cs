@@ -1,4 +1,5 @@
 // Stand-in for Unity's UI and TextMeshPro packages (not the packages): they keep their values; nothing is drawn.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,9 +11,20 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
+        // As the engine does, an exception from a listener is logged and the other listeners still run.
         public void Invoke()
         {
-            foreach (var call in listeners.ToArray()) call();
+            foreach (var call in listeners.ToArray())
+            {
+                try
+                {
+                    call();
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e);
+                }
+            }
         }
     }
 }

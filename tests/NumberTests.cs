@@ -91,6 +91,9 @@ public class NumberTests : SceneTest
         Assert.Equal("0.500", input.text);
         Run("type", "apply");
         Value(0.5, number);
+        // A non-number applied changes nothing, and the program goes on.
+        Run("type abc", "apply");
+        Value(0.5, number);
         Run("type 20000", "apply");
         Assert.Equal("", input.text);
         Value(0.5, number);
