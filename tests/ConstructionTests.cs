@@ -49,6 +49,10 @@ public class ConstructionTests : SceneTest
         Vertical(lines[1], 35);
         // Through the top of the line.
         Vertical(lines[2], 35);
+        // The line keeps its own circle.
+        var ab = new LobachevskiyFunctions.Line(new Vector(30, 10), new Vector(40, 10));
+        ab.GetPerpendicular(new Vector(35, 20));
+        Near(11.180, ab.arc.r);
     }
 
     [Fact]

@@ -55,6 +55,10 @@ namespace EvklidFunctions
             //returns two bisectors, the second is perpendicular to the first
             double angle = Math.Atan2(a, -b),
                 angle1 = (Math.Atan2(other.a, -other.b) + angle) / 2;
+            if (Intersector.Intersect(other, this).Length == 0)
+            {
+                throw new NotFiniteNumberException("Прямые не пересекаются");
+            }
             return new Line[]
             {
                 DrawerEvklid.GetLineWithAngleFromGorizontWithOrder(angle1,

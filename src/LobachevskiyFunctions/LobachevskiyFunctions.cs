@@ -433,7 +433,7 @@ namespace LobachevskiyFunctions
                 // section, and the line through the center and c is intersected with it. The swap
                 // puts a point with non-negative y first, and that point becomes the answer's
                 // second point below.
-                EvklidFunctions.Circle circ = arc;
+                EvklidFunctions.Circle circ = new EvklidFunctions.Circle(arc.Center, arc.r);
                 EvklidFunctions.Section dynamicCircleCenter = new EvklidFunctions.Section(arc.Center, c);
                 circ.r = (circ.r * circ.r) / dynamicCircleCenter.Size(true);
                 Vector[] temp = EvklidFunctions.Intersector.Intersect((EvklidFunctions.Line)dynamicCircleCenter, circ);
