@@ -118,9 +118,9 @@ public class UpdateTextMode : BaseNormalMode {
     void Func() {
         if (inputField.text.Length == 0) return;
         if (SelectedText != null) {
-            var x = Convert.ToDouble(inputField.text);
+            double x;
 
-            if (Math.Abs(x) > 10000) {
+            if (!double.TryParse(inputField.text, out x) || Math.Abs(x) > 10000) {
                 inputField.text = "";
                 return;
             }

@@ -32,5 +32,6 @@ public class LineRendererSizeChanger : MonoBehaviour
     private void OnDestroy()
     {
         cameraMover.OnCameraSizeChange -= UpdateWidth;
+        Destroy(mesh);
     }
 }

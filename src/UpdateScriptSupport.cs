@@ -167,6 +167,7 @@ public class UpdateScriptSupport
         {
             if (!Check())
             {
+                UnityEngine.Object.Destroy(mesh);
                 return false;
             }
             if (SetUpParameters())
