@@ -55,16 +55,17 @@ namespace EvklidFunctions
             //returns two bisectors, the second is perpendicular to the first
             double angle = Math.Atan2(a, -b),
                 angle1 = (Math.Atan2(other.a, -other.b) + angle) / 2;
-            if (Intersector.Intersect(other, this).Length == 0)
+            Vector[] intersection = Intersector.Intersect(other, this);
+            if (intersection.Length == 0)
             {
                 throw new NotFiniteNumberException("Прямые не пересекаются");
             }
             return new Line[]
             {
                 DrawerEvklid.GetLineWithAngleFromGorizontWithOrder(angle1,
-                    Intersector.Intersect(other, this)[0]),
+                    intersection[0]),
                 DrawerEvklid.GetLineWithAngleFromGorizontWithOrder(angle1 + Math.PI*0.5,
-                    Intersector.Intersect(other, this)[0])
+                    intersection[0])
             };
         }
 
