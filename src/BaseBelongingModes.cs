@@ -68,13 +68,13 @@ public class AreaOfTriangleMode : DrawMode {
     public override void Draw(ref Vector[][] parameters, LineRenderer lineRenderer, TextMeshPro textMeshPro, GameObject gameObject, GetObjectType[] types, ref System.Object[] other) {
         Vector a = parameters[0][0], b = parameters[1][0], c = parameters[2][0];
         LobachevskiyFunctions.Section AB = new LobachevskiyFunctions.Section(a, b);
-        LobachevskiyFunctions.Section AC = new LobachevskiyFunctions.Section(b, c);
-        LobachevskiyFunctions.Section BC = new LobachevskiyFunctions.Section(c, a);
-        double result = Math.PI - AB.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(a, c)) - AC.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(b, a)) - 
-            BC.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(c, b));
+        LobachevskiyFunctions.Section BC = new LobachevskiyFunctions.Section(b, c);
+        LobachevskiyFunctions.Section CA = new LobachevskiyFunctions.Section(c, a);
+        double result = Math.PI - AB.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(a, c)) - BC.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(b, a)) - 
+            CA.GetAbsAngleFromLine(new LobachevskiyFunctions.Line(c, b));
         while (result > 2 * Math.PI) result -= 2 * Math.PI;
         while (result < 0) result += 2 * Math.PI;
-        Vector[] m = LobachevskiyFunctions.Intersector.Intersect(new LobachevskiyFunctions.Line(a, AC.GetMiddle()), new LobachevskiyFunctions.Line(b, BC.GetMiddle()));
+        Vector[] m = LobachevskiyFunctions.Intersector.Intersect(new LobachevskiyFunctions.Line(a, BC.GetMiddle()), new LobachevskiyFunctions.Line(b, CA.GetMiddle()));
         textMeshPro.text = String.Format("{0:0.000}", result);
         parameters[parameters.Length - 1][0] = new Vector(result, 1);
         if (m.Length == 0) throw new NotFiniteNumberException("медианы не пересеклись");

@@ -94,7 +94,7 @@ public class UpdateTextMode : BaseNormalMode {
 
         parentObj.SetActive(false);
         SelectedText = null;
-        app.onClick.AddListener(() => Func());
+        app.onClick.AddListener(() => Apply());
         can.onClick.AddListener(() => Finish());
     }
     public override void Update() {
@@ -115,7 +115,7 @@ public class UpdateTextMode : BaseNormalMode {
             inputField.text = SelectedText.GetComponent<TextMeshPro>().text;
         }
     }
-    void Func() {
+    void Apply() {
         if (inputField.text.Length == 0) return;
         if (SelectedText != null) {
             double x;

@@ -9,13 +9,13 @@ public static class CoordsTransformator
         double w_screen = Screen.width;
         double h_screen = Screen.height;
 
-        double w_10 = h * 2;
-        double mainw = w_10 * w_screen / h_screen;
+        double h_world = h * 2;
+        double w_world = h_world * w_screen / h_screen;
 
-        float x = (float)(MouseCoords.x / w_screen * mainw);
-        float y = (float)(MouseCoords.y / h_screen * w_10);
+        float x = (float)(MouseCoords.x / w_screen * w_world);
+        float y = (float)(MouseCoords.y / h_screen * h_world);
         Vector3 sizer = new Vector3(x, y, 0);
-        Vector3 d_coords = new Vector3((float)mainw / 2, (float)w_10 / 2, cameraCoords.z);
+        Vector3 d_coords = new Vector3((float)w_world / 2, (float)h_world / 2, cameraCoords.z);
 
         Vector3 tmp = cameraCoords + sizer - d_coords;
         tmp.y = Mathf.Max(tmp.y, 0.01f);

@@ -10,8 +10,8 @@ class StandardArcMode : DrawMode
     {
     }
 
-    public StandardArcMode(GetObjectType[] x, GetObjectType name)
-        : base(x, name, true, false, true, false) { }
+    public StandardArcMode(GetObjectType[] getObjectTypes, GetObjectType name)
+        : base(getObjectTypes, name, true, false, true, false) { }
 
     public override void Draw(ref Vector[][] parameters, LineRenderer lineRenderer, TextMeshPro textMeshPro, GameObject gameObject, GetObjectType[] types, ref object[] other)
     {
