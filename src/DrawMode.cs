@@ -69,8 +69,7 @@ public class DrawMode : BaseNormalMode
             gameObjects[now] = gameObject;
             Vector[] pointsData = data.standardPoints;
             types[now] = data.type;
-            SelectScript selectScript;
-            selectScript = gameObject.GetComponent<SelectScript>();
+            SelectScript selectScript = gameObject.GetComponent<SelectScript>();
             if (selectScript != null)
             {
                 selectScript.Select();

@@ -77,7 +77,7 @@ public static class DrawerEvklid
         double radian1=GetRadian(center, point1);
         double radian2 = GetRadian(center, point2);
         point1 -= center;
-        double radius =(double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+        double radius =Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
         if (radian2 <= radian1)
         {
             radian2 += 2 * Math.PI;

@@ -36,7 +36,7 @@ public static class DrawerLobachevskiy
     {
         Vector center = GetLineCenter(point1, point2);
         point1 -= center;
-        double radius = (double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+        double radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
         return center - new Vector(radius, 0);
     }
     public static Vector GetNewPointOnLine(Vector point1, Vector point2)
@@ -58,7 +58,7 @@ public static class DrawerLobachevskiy
     {
         Vector center = GetLineCenter(point1, point2);
         point1 -= center;
-        double radius = (double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+        double radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
         return center + new Vector(radius, 0);
     }
     public static Vector GetEvklidCenterOfCircle(Vector center,Vector point)

@@ -411,12 +411,12 @@ namespace LobachevskiyFunctions
                 EvklidFunctions.Circle baseCircle = new EvklidFunctions.Circle(
                     EvklidFunctions.Intersector.Intersect(line, EvklidFunctions.Line.Base)[0],
                     c);
-                // x is the circle's left end at the center's height, and c2minusx2 equals -r/2, so
+                // x is the circle's left end at the center's height, and dx equals -r/2, so
                 // onCircle is (center.x - r/2, r·√3/2), a second point on the same circle. For
-                // example, center (0,0) and r=2 give x=-2, c2minusx2=-1 and onCircle (-1, √3).
+                // example, center (0,0) and r=2 give x=-2, dx=-1 and onCircle (-1, √3).
                 double x = baseCircle.x - baseCircle.r;
-                double c2minusx2 = (x - baseCircle.x) / 2f;
-                Vector onCircle = new Vector((baseCircle.x + x) / 2f, System.Math.Sqrt(baseCircle.r * baseCircle.r - c2minusx2 * c2minusx2));
+                double dx = (x - baseCircle.x) / 2f;
+                Vector onCircle = new Vector((baseCircle.x + x) / 2f, System.Math.Sqrt(baseCircle.r * baseCircle.r - dx * dx));
                 Line ans = new Line(c, onCircle);
                 // The result is negated when exactly one of these holds: this line's flag is set,
                 // or c shares a vertical with a or b.
@@ -460,19 +460,19 @@ namespace LobachevskiyFunctions
                         return arc.flag ? -ans : ans;
                     }
                     EvklidFunctions.Circle baseCircle = new EvklidFunctions.Circle(baseCircleCenter, c);
-                    // temp1222 is the top of baseCircle and serves as the second point. If the top
+                    // baseCircleTop is the top of baseCircle and serves as the second point. If the top
                     // is c itself, the 120-degree point used for vertical lines is taken instead.
-                    Vector temp1222 = new Vector(baseCircle.x, baseCircle.r);
+                    Vector baseCircleTop = new Vector(baseCircle.x, baseCircle.r);
 
-                    if (!DrawerEvklid.IsSmall(temp1222 - c))
+                    if (!DrawerEvklid.IsSmall(baseCircleTop - c))
                     {
-                        ans = new Line(c, temp1222);
+                        ans = new Line(c, baseCircleTop);
                     }
                     else
                     {
                         double x = baseCircle.x - baseCircle.r;
-                        double c2minusx2 = (x - baseCircle.x) / 2f;
-                        Vector onCircle = new Vector((baseCircle.x + x) / 2f, System.Math.Sqrt(baseCircle.r * baseCircle.r - c2minusx2 * c2minusx2));
+                        double dx = (x - baseCircle.x) / 2f;
+                        Vector onCircle = new Vector((baseCircle.x + x) / 2f, System.Math.Sqrt(baseCircle.r * baseCircle.r - dx * dx));
                         ans = new Line(c, onCircle);
 
                     }
@@ -480,12 +480,11 @@ namespace LobachevskiyFunctions
                 else
                 {
                     ans = new Line(c, temp[0]);
-                    EvklidFunctions.Circle container2 = arc;
                     // A negative power of c with respect to the arc's circle means c is inside it,
                     // and the answer is then reversed.
-                    if ((c.x - container2.x) * (c.x - container2.x) +
-                        (c.y - container2.y) * (c.y - container2.y) -
-                        container2.r * container2.r < 0)
+                    if ((c.x - arc.x) * (c.x - arc.x) +
+                        (c.y - arc.y) * (c.y - arc.y) -
+                        arc.r * arc.r < 0)
                     {
                         ans = -ans;
                     }
@@ -570,8 +569,7 @@ namespace LobachevskiyFunctions
         public double GetAbsAngleFromLine(Line other)
         {
             // Only the magnitude is kept, so orientation is ignored; NaN passes through unchanged.
-            double ans = GetAngleFromLine(other);
-            return System.Math.Abs(ans);
+            return System.Math.Abs(GetAngleFromLine(other));
         }
     }
     /// <summary>
@@ -671,23 +669,21 @@ namespace LobachevskiyFunctions
             {
                 throw new System.NotFiniteNumberException(string.Format("Середина отрезка между {0:0.0000} и {1:0.0000} дала сбой. Параметры: центр:{2:0.0000} касательные {3} {4} И их пересечение {5:0.0000}", a, b, father.Center, l1, l2, intersection));
             }
-            Vector ans = new Vector(intersection.x,
+            return new Vector(intersection.x,
                 System.Math.Sqrt(c2minusx2));
-            return ans;
         }
         /// <summary>
         /// Hyperbolic distance 2·ln((|a − b| + |a − b'|) / (2√(a.y·b.y))), where b' is b mirrored
-        /// in the x-axis. acMinusbcX and acMinusbcY hold the squared coordinate differences,
-        /// axbyMinusaybx holds (a.y + b.y)², and axbx holds √(a.y·b.y). For example, a=(0,1) and
-        /// b=(0,4) give (3 + 5)/(2·2) = 2, and a size of 2 ln 2 = ln 4.
+        /// in the x-axis. For example, a=(0,1) and b=(0,4) give (3 + 5)/(2·2) = 2, and a size of
+        /// 2 ln 2 = ln 4.
         /// </summary>
         public double Size()
         {
-            double acMinusbcX = (a.x - b.x) * (a.x - b.x);
-            double acMinusbcY = (a.y - b.y) * (a.y - b.y);
-            double axbyMinusaybx = (a.y + b.y) * (a.y + b.y);
-            double axbx = System.Math.Sqrt(a.y * b.y);
-            double u = (System.Math.Sqrt(acMinusbcX + acMinusbcY) + System.Math.Sqrt(acMinusbcX + axbyMinusaybx)) / (2 * axbx);
+            double dxSquared = (a.x - b.x) * (a.x - b.x);
+            double dySquared = (a.y - b.y) * (a.y - b.y);
+            double ySumSquared = (a.y + b.y) * (a.y + b.y);
+            double meanY = System.Math.Sqrt(a.y * b.y);
+            double u = (System.Math.Sqrt(dxSquared + dySquared) + System.Math.Sqrt(dxSquared + ySumSquared)) / (2 * meanY);
             return 2f * System.Math.Log(u);
         }
     }
