@@ -460,8 +460,8 @@ namespace LobachevskiyFunctions
                         return arc.flag ? -ans : ans;
                     }
                     EvklidFunctions.Circle baseCircle = new EvklidFunctions.Circle(baseCircleCenter, c);
-                    // baseCircleTop is the top of baseCircle and serves as the second point. If the top
-                    // is c itself, the 120-degree point used for vertical lines is taken instead.
+                    // The top of baseCircle serves as the second point. If the top is c itself, the
+                    // 120-degree point used for vertical lines is taken instead.
                     Vector baseCircleTop = new Vector(baseCircle.x, baseCircle.r);
 
                     if (!DrawerEvklid.IsSmall(baseCircleTop - c))
